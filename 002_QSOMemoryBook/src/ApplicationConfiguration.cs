@@ -9,6 +9,5 @@ internal static class ApplicationConfiguration
         Application.EnableVisualStyles();
         // This must run before any window is created, which is why Main calls Initialize first.
         Application.SetCompatibleTextRenderingDefault(false);
-        Application.SetHighDpiMode(HighDpiMode.SystemAware);
     }
 }

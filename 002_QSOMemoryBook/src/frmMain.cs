@@ -315,6 +315,11 @@ namespace QSOMemoryBook
             const string username = "YOUR_HAMQTH_USERNAME";
             const string password = "YOUR_HAMQTH_PASSWORD";
 
+            // Address of xml.php, from the HAMQTH_URL setting when it is set.
+            string xmlUrl =
+                Environment.GetEnvironmentVariable("HAMQTH_URL") ??
+                "https://www.hamqth.com/xml.php";
+
             using (var client = new System.Net.Http.HttpClient())
             {
                 // A reply slower than 10 seconds makes GetStringAsync throw, which ends the lookup
@@ -323,7 +328,7 @@ namespace QSOMemoryBook
 
                 // Step 1 — Login
                 string loginUrl =
-                    "https://www.hamqth.com/xml.php?u=" +
+                    xmlUrl + "?u=" +
                     Uri.EscapeDataString(username) +
                     "&p=" +
                     Uri.EscapeDataString(password);
@@ -359,7 +364,7 @@ namespace QSOMemoryBook
 
                 // Step 2 — Callsign Lookup
                 string lookupUrl =
-                    $"https://www.hamqth.com/xml.php?id={Uri.EscapeDataString(session)}" +
+                    $"{xmlUrl}?id={Uri.EscapeDataString(session)}" +
                     $"&callsign={Uri.EscapeDataString(callsign)}" +
                     "&prg=QSOMemoryBook";
 
@@ -1534,7 +1539,7 @@ this.cboRstSent.Location = new System.Drawing.Point(108, 89);
 this.cboRstSent.Name = "cboRstSent";
 this.cboRstSent.Size = new System.Drawing.Size(57, 23);
 this.cboRstSent.TabIndex = 15;
-            this.cboRstSent.TextChanged += new System.EventHandler(this.cboRst_TextChanged);
+            this.cboRstSent.TextChanged += new System.EventHandler(this.cboRstSent_TextChanged);
             // 
             // lblRstSent
             // 

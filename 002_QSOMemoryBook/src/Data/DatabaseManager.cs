@@ -1282,8 +1282,7 @@ ORDER BY Id DESC;";
                 .Replace(",", "")
                 .Split(
                     ' ',
-                    StringSplitOptions.RemoveEmptyEntries |
-                    StringSplitOptions.TrimEntries);
+                    StringSplitOptions.RemoveEmptyEntries);
 
         List<string> activeWords = new();
 
