@@ -26,7 +26,6 @@ internal sealed class About : Form
         var title = new Label { Text = "QSO MEMORY BOOK", AutoSize = false, Bounds = new Rectangle(20, 24, 360, 40), TextAlign = ContentAlignment.MiddleCenter, Font = new Font("Segoe UI", 18f, FontStyle.Bold), ForeColor = Color.Gold };
         var versionLabel = new Label { Text = $"Version {version?.Major}.{version?.Minor}", AutoSize = false, Bounds = new Rectangle(20, 72, 360, 30), TextAlign = ContentAlignment.MiddleCenter };
         var okBtn = new Button { Text = "OK", Bounds = new Rectangle(150, 136, 100, 36), DialogResult = DialogResult.OK };
-        okBtn.Click += (_, _) => Close();
         Controls.AddRange(new Control[] { title, versionLabel, okBtn });
         AcceptButton = okBtn;
         CancelButton = okBtn;

@@ -14,18 +14,37 @@ namespace QSOMemoryBook.Tests;
 
 internal static class Ui
 {
-    /// <summary>Runs body on a new STA thread, as the program's Main runs, and rethrows its failure.</summary>
-    public static void Run(Action body, int seconds = 60)
+    private static readonly System.Collections.Concurrent.BlockingCollection<Action> Work = new();
+
+    /// <summary>
+    /// One STA thread runs every test's forms in turn, as the program's one UI thread would; under
+    /// Mono, timers were seen to stop firing on a UI thread started after another one had ended.
+    /// </summary>
+    private static readonly Thread UiThread = StartUiThread();
+
+    private static Thread StartUiThread()
     {
-        Exception? failure = null;
         var thread = new Thread(() =>
         {
-            try { body(); }
-            catch (Exception e) { failure = e; }
+            foreach (var work in Work.GetConsumingEnumerable()) work();
         }) { IsBackground = true };
         thread.SetApartmentState(ApartmentState.STA);
         thread.Start();
-        if (!thread.Join(TimeSpan.FromSeconds(seconds)))
+        return thread;
+    }
+
+    /// <summary>Runs body on the UI thread and rethrows its failure.</summary>
+    public static void Run(Action body, int seconds = 30)
+    {
+        Exception? failure = null;
+        using var finished = new ManualResetEventSlim();
+        Work.Add(() =>
+        {
+            try { body(); }
+            catch (Exception e) { failure = e; }
+            finally { finished.Set(); }
+        });
+        if (!finished.Wait(TimeSpan.FromSeconds(seconds)))
             throw new TimeoutException("The UI thread did not finish.");
         if (failure != null)
             ExceptionDispatchInfo.Capture(failure).Throw();
