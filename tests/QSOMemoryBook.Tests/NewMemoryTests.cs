@@ -31,6 +31,7 @@ public class NewMemoryTests : IDisposable
     public void Dispose()
     {
         _hamQth.Dispose();
+        Environment.SetEnvironmentVariable("HAMQTH_URL", null);
         Environment.SetEnvironmentVariable("OMNIRIG_RIG1", null);
     }
 

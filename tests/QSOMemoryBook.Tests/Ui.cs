@@ -1,6 +1,6 @@
 /*
- * Test helpers: a UI thread for each test (the program's own start stops at the licence gate
- * here, so the tests create its forms directly), message pumping, a script that answers the
+ * Test helpers: one UI thread that runs each test's forms (the program's own start stops at the
+ * licence gate here, so the tests create its forms directly), message pumping, a script that answers the
  * dialogs a form opens as a person would, private member access, and a fresh data folder.
  */
 using System.Reflection;
@@ -20,9 +20,7 @@ internal static class Ui
     /// One STA thread runs every test's forms in turn, as the program's one UI thread would; under
     /// Mono, timers were seen to stop firing on a UI thread started after another one had ended.
     /// </summary>
-    private static readonly Thread UiThread = StartUiThread();
-
-    private static Thread StartUiThread()
+    static Ui()
     {
         var thread = new Thread(() =>
         {
@@ -30,7 +28,6 @@ internal static class Ui
         }) { IsBackground = true };
         thread.SetApartmentState(ApartmentState.STA);
         thread.Start();
-        return thread;
     }
 
     /// <summary>Runs body on the UI thread and rethrows its failure.</summary>
@@ -64,9 +61,6 @@ internal static class Ui
 
     public static T Get<T>(object owner, string name) =>
         (T)Member(owner.GetType(), name).GetValue(owner)!;
-
-    public static void Set(object owner, string name, object? value) =>
-        Member(owner.GetType(), name).SetValue(owner, value);
 
     public static object? Call(object owner, string name, params object[] args) =>
         owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)!
@@ -113,7 +107,7 @@ internal static class Ui
 }
 
 /// <summary>
-/// While a test runs, each 50 ms tick offers every open form of this thread to the script once it
+/// While a test runs, each 50 ms tick offers every open form to the script once it
 /// is visible; the script returns true when it has dealt with the form for good. Message boxes are
 /// answered here: their text is kept in Notices and the button named Answer is pressed; a file
 /// dialog is given PickFile.
@@ -139,7 +133,7 @@ internal sealed class Dialogs : IDisposable
         {
             foreach (var form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (form.InvokeRequired || !form.Visible || _done.Contains(form)) continue;
+                if (!form.Visible || _done.Contains(form)) continue;
                 if (Handle(form) || (script?.Invoke(form) ?? false)) _done.Add(form);
             }
         };
