@@ -130,6 +130,9 @@ partial class frmBrowse
         picQslPhoto.SizeMode = PictureBoxSizeMode.Zoom;
         picQslPhoto.TabIndex = 22;
         picQslPhoto.TabStop = false;
+        // Loads each photo at once: Mono loads ImageLocation in the background and throws when
+        // paging sets the next photo before that load ends.
+        picQslPhoto.WaitOnLoad = true;
         picQslPhoto.DoubleClick += picMemoryPhoto_DoubleClick;
         // 
         // lblAntenna

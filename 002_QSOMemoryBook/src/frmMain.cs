@@ -1373,6 +1373,9 @@ namespace QSOMemoryBook
             this.picQslPhoto.Size = new System.Drawing.Size(216, 144);
 			this.picQslPhoto.SizeMode = PictureBoxSizeMode.Zoom;
 			this.picQslPhoto.TabIndex = 10;
+            // Loads each photo at once: Mono loads ImageLocation in the background and throws when
+            // the next photo is set before that load ends (the constructor and Shown both set it).
+            this.picQslPhoto.WaitOnLoad = true;
             this.picQslPhoto.TabStop = false;
             this.picQslPhoto.Click += new System.EventHandler(this.picQslPhoto_Click);
             // 

@@ -67,10 +67,7 @@ public sealed class HamQthServer : IDisposable
                 return;
             }
 
-            var found = context.Request.Url.AbsolutePath == "/xml.php";
-            var body = Encoding.UTF8.GetBytes(
-                (found ? Answer(context.Request.QueryString) : Reply(new XElement("error", "Not found"))).ToString());
-            context.Response.StatusCode = found ? 200 : 404;
+            var body = Encoding.UTF8.GetBytes(Answer(context.Request.QueryString).ToString());
             context.Response.ContentType = "text/xml; charset=utf-8";
             context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.Close();

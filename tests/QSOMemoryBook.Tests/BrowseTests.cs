@@ -31,14 +31,9 @@ public class BrowseTests
 
     private static T Control<T>(frmBrowse browse, string name) => Ui.Get<T>(browse, name);
 
-    /// <summary>
-    /// Mono loads a PictureBox's ImageLocation in the background and throws when the next page sets
-    /// it before that load ends, so the tests, paging faster than a person, load photos at once.
-    /// </summary>
     internal static frmBrowse NewBrowse()
     {
         var browse = new frmBrowse();
-        Ui.Get<PictureBox>(browse, "picQslPhoto").WaitOnLoad = true;
         browse.Show();
         return browse;
     }

@@ -110,7 +110,6 @@ public class NewMemoryTests : IDisposable
             {
                 if (Prompt(form, callsigns)) return true;
                 if (form is not frmMain main) return false;
-                Control<PictureBox>(main, "picQslPhoto").WaitOnLoad = true;
                 if (step == 0 && LookedUp(main))
                 {
                     step = 1;
