@@ -109,6 +109,7 @@ partial class frmRegistration
         this.Controls.Add(this.txtCallsign);
         this.Controls.Add(this.lblCallsign);
         this.Controls.Add(this.lblTitle);
+        this.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
         this.MaximizeBox = false;
         this.MinimizeBox = false;
