@@ -32,7 +32,7 @@ public partial class frmBrowse : System.Windows.Forms.Form
     QsoMemory? _currentBrowseMemory;
     /// <summary>
     /// Photo file picked by double-click but not yet written; btnSave_Click proceeds only when this
-    /// is set, and it is cleared only after a successful save.
+    /// is set, and it is cleared after a successful save or when another record is displayed.
     /// </summary>
     string? _pendingPhotoPath;
     /// <summary>
@@ -439,6 +439,9 @@ btnSave.Location = new Point(924, 382);
     void DisplayBrowseMemory(QsoMemory memory)
     {
         _currentBrowseMemory = memory;
+        // A staged photo belongs to the record it was picked for, so it is dropped with that page.
+        _pendingPhotoPath = null;
+        btnSave.Visible = false;
         lblCallsign.Text = memory.Callsign;
         lblOperator.Text = $"{memory.OperatorName} — {memory.Qth}, {memory.Country}";
         lblQsoSummary.Text = $"{memory.QsoStartLocal:MMMM d, yyyy}  •  {memory.QsoStartLocal:h:mm tt} Local  •  {memory.QsoStartUtc:HH:mm} UTC  •  {memory.Band}  •  {memory.Mode}";
@@ -668,20 +671,33 @@ void btnNext_Click(object? sender, EventArgs e)
             if (browse.ShowDialog(this) != DialogResult.OK)
                 return;
 
-            _pendingPhotoPath = browse.FileName;
-
             // Image.FromFile keeps the file locked while the image lives, so a Bitmap copy is
-            // shown and the loaded image is disposed at the end of the using block.
-            using (var image = Image.FromFile(_pendingPhotoPath))
+            // shown and the loaded image is disposed at the end of the using block. A file that
+            // is not a readable image is refused, and any photo staged before stays as it was.
+            try
             {
-                Image copy = new Bitmap(image);
+                using (var image = Image.FromFile(browse.FileName))
+                {
+                    Image copy = new Bitmap(image);
 
-                // The previous image is disposed only after the box points to the copy, so the box
-                // never holds a disposed image.
-                var oldImage = picQslPhoto.Image;
-                picQslPhoto.Image = copy;
-                oldImage?.Dispose();
+                    // The previous image is disposed only after the box points to the copy, so the
+                    // box never holds a disposed image.
+                    var oldImage = picQslPhoto.Image;
+                    picQslPhoto.Image = copy;
+                    oldImage?.Dispose();
+                }
             }
+            catch (Exception)
+            {
+                MessageBox.Show(
+                    "The memory photo could not be loaded.",
+                    "QSO Memory Book",
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Error);
+                return;
+            }
+
+            _pendingPhotoPath = browse.FileName;
 
             btnSave.Visible = true;
         }

@@ -980,8 +980,8 @@ namespace QSOMemoryBook
                 cboAntenna.Items.Add(antenna);
         }
         /// <summary>
-        /// Opens a single-file image picker and shows the chosen file from its path. Cancelling
-        /// leaves both the photo and the memory unchanged. The path is stored only when a memory is
+        /// Opens a single-file image picker and shows the chosen file from its path. Cancelling, or
+        /// a file that is not a readable image, leaves both the photo and the memory unchanged. The path is stored only when a memory is
         /// active.
         /// </summary>
         private void SelectQslPhoto()
@@ -998,7 +998,21 @@ namespace QSOMemoryBook
                 if (dlg.ShowDialog(this) != DialogResult.OK)
                     return;
 
-                picQslPhoto.ImageLocation = dlg.FileName;
+                // The photo loads at once, so a file that is not a readable image is refused here
+                // and the memory keeps its earlier photo.
+                try
+                {
+                    picQslPhoto.ImageLocation = dlg.FileName;
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show(
+                        "The QSL photo could not be loaded.",
+                        "QSO Memory Book",
+                        MessageBoxButtons.OK,
+                        MessageBoxIcon.Error);
+                    return;
+                }
 
                 if (_activeMemory != null)
                     _activeMemory.QslPhotoPath = dlg.FileName;
@@ -1519,7 +1533,7 @@ this.cboRstSent.Items.AddRange(new object[]
 {
     "59",
     "59+10",
-    "59\"20",
+    "59+20",
     "58",
     "57",
     "56",
@@ -1725,7 +1739,7 @@ this.cboRst.Items.AddRange(new object[]
 {
     "59",
     "59+10",
-    "59\"20",
+    "59+20",
     "58",
     "57",
     "56",

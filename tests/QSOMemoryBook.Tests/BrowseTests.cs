@@ -138,18 +138,32 @@ public class BrowseTests
     {
         Seed("W1AW", "DL1ABC");
         var photo = Ui.MakeImage(_folder, "qsl.png");
+        var damaged = Path.Combine(_folder, "damaged.png");
+        File.WriteAllText(damaged, "not an image");
         var locations = new List<string>();
         var saveVisible = new List<bool>();
+        var notices = new List<string>();
 
         Ui.Run(() =>
         {
             using var browse = NewBrowse();
-            using var dialogs = new Dialogs { PickFile = photo };
+            using var dialogs = new Dialogs { PickFile = damaged };
             Control<Button>(browse, "btnOpen").PerformClick();
             var picture = Control<PictureBox>(browse, "picQslPhoto");
             var save = Control<Button>(browse, "btnSave");
+            void Stage() => browse.BeginInvoke(new Action(() => Ui.Call(picture, "OnDoubleClick", EventArgs.Empty)));
 
-            browse.BeginInvoke(new Action(() => Ui.Call(picture, "OnDoubleClick", EventArgs.Empty)));
+            Stage();
+            Ui.PumpUntil(() => dialogs.Notices.Count == 1 && Dialogs.Idle);
+            saveVisible.Add(save.Visible);
+            dialogs.PickFile = photo;
+            Stage();
+            Ui.PumpUntil(() => save.Visible);
+            Control<Button>(browse, "btnNext").PerformClick();
+            saveVisible.Add(save.Visible);
+            save.PerformClick();
+            Control<Button>(browse, "btnPrevious").PerformClick();
+            Stage();
             Ui.PumpUntil(() => save.Visible);
             save.PerformClick();
             saveVisible.Add(save.Visible);
@@ -157,9 +171,11 @@ public class BrowseTests
             locations.Add(picture.ImageLocation);
             Control<Button>(browse, "btnPrevious").PerformClick();
             locations.Add(picture.ImageLocation);
+            notices = dialogs.Notices;
         });
 
-        Assert.Equal(new[] { false }, saveVisible);
+        Assert.Equal(new[] { "The memory photo could not be loaded." }, notices);
+        Assert.Equal(new[] { false, false, false }, saveVisible);
         Assert.Equal(photo, _database.GetAllQsoMemories().Single(m => m.Callsign == "DL1ABC").QslPhotoPath);
         Assert.Equal("", _database.GetAllQsoMemories().Single(m => m.Callsign == "W1AW").QslPhotoPath);
         Assert.EndsWith(Path.Combine("Images", "QSOMemoryBook.png"), locations[0]);

@@ -174,24 +174,35 @@ public class NewMemoryTests : IDisposable
             ("Worked the museum station.", "Friendly op.", 14_074_000L, "20 Meters", "RTTY"),
             (memory.MemoryStory, memory.OperatorNotes, memory.FrequencyHz, memory.Band, memory.Mode));
         Assert.NotNull(memory.QsoEndUtc);
+        Assert.Equal((DateTimeKind.Utc, DateTimeKind.Utc), (memory.QsoStartUtc.Kind, memory.QsoEndUtc!.Value.Kind));
         Assert.Contains("Yaesu FT-101E", _database.GetRadioPickList());
-        Assert.Equal(new[] { "W1AW" }, _database.SearchQsoMemories("hexbeam").Select(m => m.Callsign));
+        var found = Assert.Single(_database.SearchQsoMemories("hexbeam"));
+        Assert.Equal(("W1AW", DateTimeKind.Utc), (found.Callsign, found.QsoStartUtc.Kind));
     }
 
     [Fact]
     public void Photo_frame_click_attaches_the_picked_image_to_the_memory()
     {
         var photo = Ui.MakeImage(_folder, "qslcard.png");
+        var damaged = Path.Combine(_folder, "damaged.png");
+        File.WriteAllText(damaged, "not an image");
+        Dialogs? pick = null;
+        void Click(frmMain main, string file)
+        {
+            pick!.PickFile = file;
+            var picture = Control<PictureBox>(main, "picQslPhoto");
+            main.BeginInvoke(new Action(() => Ui.Call(picture, "OnClick", EventArgs.Empty)));
+        }
 
-        RecordW1aw(
-            (main, dialogs) =>
+        var recording = RecordW1aw(
+            (main, dialogs) => { pick = dialogs; Click(main, damaged); },
+            main =>
             {
-                dialogs.PickFile = photo;
-                var picture = Control<PictureBox>(main, "picQslPhoto");
-                main.BeginInvoke(new Action(() => Ui.Call(picture, "OnClick", EventArgs.Empty)));
-            },
-            main => Control<PictureBox>(main, "picQslPhoto").ImageLocation == photo);
+                if (pick!.PickFile == damaged && pick.Notices.Count == 1) Click(main, photo);
+                return Control<PictureBox>(main, "picQslPhoto").ImageLocation == photo;
+            });
 
+        Assert.Equal("The QSL photo could not be loaded.", recording.Notices[0]);
         Assert.Equal(photo, Assert.Single(_database.GetAllQsoMemories()).QslPhotoPath);
     }
 

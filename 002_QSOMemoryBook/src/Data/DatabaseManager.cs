@@ -7,6 +7,7 @@
  * antenna to the pick lists. Every read returns newest first by Id, and the search turns a
  * free-text question into AND-joined LIKE clauses.
  */
+using System.Globalization;
 using Microsoft.Data.Sqlite;
 
 namespace QSOMemoryBook.Data;
@@ -460,9 +461,9 @@ LIMIT 1;";
                 reader.GetInt32(29) == 1
         };
 
-        // The four time columns are filled after the initializer because each needs a parse that
-        // may fail. A NULL or unparseable value simply leaves the property at its default instead
-        // of throwing.
+        // The four time columns and the two record dates are filled after the initializer because
+        // each needs a parse that may fail. A NULL or unparseable value simply leaves the property
+        // at its default instead of throwing. The UTC times keep their Z as UTC, not local time.
         if (!reader.IsDBNull(11) &&
             DateTime.TryParse(
                 reader.GetString(11),
@@ -474,6 +475,8 @@ LIMIT 1;";
         if (!reader.IsDBNull(12) &&
             DateTime.TryParse(
                 reader.GetString(12),
+                CultureInfo.InvariantCulture,
+                DateTimeStyles.RoundtripKind,
                 out DateTime qsoStartUtc))
         {
             result.QsoStartUtc = qsoStartUtc;
@@ -490,9 +493,27 @@ LIMIT 1;";
         if (!reader.IsDBNull(14) &&
             DateTime.TryParse(
                 reader.GetString(14),
+                CultureInfo.InvariantCulture,
+                DateTimeStyles.RoundtripKind,
                 out DateTime qsoEndUtc))
         {
             result.QsoEndUtc = qsoEndUtc;
+        }
+
+        if (!reader.IsDBNull(30) &&
+            DateTime.TryParse(
+                reader.GetString(30),
+                out DateTime dateCreated))
+        {
+            result.DateCreated = dateCreated;
+        }
+
+        if (!reader.IsDBNull(31) &&
+            DateTime.TryParse(
+                reader.GetString(31),
+                out DateTime dateModified))
+        {
+            result.DateModified = dateModified;
         }
 
         return result;
@@ -1166,6 +1187,8 @@ ORDER BY Id DESC;";
             if (!reader.IsDBNull(12) &&
                 DateTime.TryParse(
                     reader.GetString(12),
+                    CultureInfo.InvariantCulture,
+                    DateTimeStyles.RoundtripKind,
                     out DateTime qsoStartUtc))
             {
                 memory.QsoStartUtc = qsoStartUtc;
@@ -1182,9 +1205,27 @@ ORDER BY Id DESC;";
             if (!reader.IsDBNull(14) &&
                 DateTime.TryParse(
                     reader.GetString(14),
+                    CultureInfo.InvariantCulture,
+                    DateTimeStyles.RoundtripKind,
                     out DateTime qsoEndUtc))
             {
                 memory.QsoEndUtc = qsoEndUtc;
+            }
+
+            if (!reader.IsDBNull(30) &&
+                DateTime.TryParse(
+                    reader.GetString(30),
+                    out DateTime dateCreated))
+            {
+                memory.DateCreated = dateCreated;
+            }
+
+            if (!reader.IsDBNull(31) &&
+                DateTime.TryParse(
+                    reader.GetString(31),
+                    out DateTime dateModified))
+            {
+                memory.DateModified = dateModified;
             }
 
             result.Add(memory);
@@ -1648,6 +1689,8 @@ ORDER BY Id DESC;";
             if (!reader.IsDBNull(12) &&
                 DateTime.TryParse(
                     reader.GetString(12),
+                    CultureInfo.InvariantCulture,
+                    DateTimeStyles.RoundtripKind,
                     out DateTime qsoStartUtc))
             {
                 memory.QsoStartUtc = qsoStartUtc;
@@ -1664,9 +1707,27 @@ ORDER BY Id DESC;";
             if (!reader.IsDBNull(14) &&
                 DateTime.TryParse(
                     reader.GetString(14),
+                    CultureInfo.InvariantCulture,
+                    DateTimeStyles.RoundtripKind,
                     out DateTime qsoEndUtc))
             {
                 memory.QsoEndUtc = qsoEndUtc;
+            }
+
+            if (!reader.IsDBNull(30) &&
+                DateTime.TryParse(
+                    reader.GetString(30),
+                    out DateTime dateCreated))
+            {
+                memory.DateCreated = dateCreated;
+            }
+
+            if (!reader.IsDBNull(31) &&
+                DateTime.TryParse(
+                    reader.GetString(31),
+                    out DateTime dateModified))
+            {
+                memory.DateModified = dateModified;
             }
 
             result.Add(
