@@ -981,8 +981,8 @@ namespace QSOMemoryBook
         }
         /// <summary>
         /// Opens a single-file image picker and shows the chosen file from its path. Cancelling, or
-        /// a file that is not a readable image, leaves both the photo and the memory unchanged. The path is stored only when a memory is
-        /// active.
+        /// a file that is not a readable image, leaves both the photo and the memory unchanged. The
+        /// path is stored only when a memory is active.
         /// </summary>
         private void SelectQslPhoto()
         {
