@@ -133,7 +133,7 @@ partial class frmBrowse
         // Loads each photo at once: Mono loads ImageLocation in the background and throws when
         // paging sets the next photo before that load ends.
         picQslPhoto.WaitOnLoad = true;
-        picQslPhoto.DoubleClick += picMemoryPhoto_DoubleClick;
+        picQslPhoto.DoubleClick += picQslPhoto_DoubleClick;
         // 
         // lblAntenna
         // 

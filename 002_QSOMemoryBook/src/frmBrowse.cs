@@ -8,10 +8,7 @@
  * form, resets the window to the narrow cover layout.
  */
 using System.Drawing.Drawing2D;
-using System.Media;
-using QSOMemoryBook;
 using QSOMemoryBook.Data;
-using QSOMemoryBook.Properties;
 using Label = System.Windows.Forms.Label;
 using Panel = System.Windows.Forms.Panel;
 using Region = System.Drawing.Region;
@@ -364,8 +361,6 @@ btnSave.Location = new Point(924, 382);
             // same for callers outside this handler.
             pnlBrowsePage.Visible = false;
             pnlBrowseMemory.Visible = false;
-            pnlBrowsePage.Visible = false;
-            pnlBrowseMemory.Visible = false;
             lblSearchFor.Visible = false;
             txtSearch.Visible = false;
             btnSearch.Visible = false;
@@ -655,7 +650,7 @@ void btnNext_Click(object? sender, EventArgs e)
         /// Lets the user pick an image for the displayed memory; the choice is only staged and
         /// shown, and Save writes it to the database.
         /// </summary>
-        private void picMemoryPhoto_DoubleClick(object sender, EventArgs e)
+        private void picQslPhoto_DoubleClick(object sender, EventArgs e)
     {
         using (var browse = new OpenFileDialog())
         {
