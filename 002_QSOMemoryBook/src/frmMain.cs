@@ -309,7 +309,7 @@ namespace QSOMemoryBook
         /// namespaces do not affect matching. Network, timeout and XML parse errors are not caught
         /// here and reach the caller's catch block.
         /// </summary>
-        private async System.Threading.Tasks.Task TestHamQthLookupAsync(string callsign)
+        private async System.Threading.Tasks.Task LookupHamQthCallsignAsync(string callsign)
         {
             // HamQTH account credentials.
             const string username = "YOUR_HAMQTH_USERNAME";
@@ -730,7 +730,7 @@ namespace QSOMemoryBook
                     // error box appears, while _activeMemory stays set.
                     try
                     {
-                        await TestHamQthLookupAsync(callsign);
+                        await LookupHamQthCallsignAsync(callsign);
                         lblMemoryHeader.Text =
                             "LIVE QSO";
 
