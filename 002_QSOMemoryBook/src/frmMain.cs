@@ -64,7 +64,7 @@ namespace QSOMemoryBook
         private Button btnNewMemory;
         private ToolStripStatusLabel lblVersion;
         private System.Windows.Forms.Timer tmrRadio;
-        private ComboBox cboRst;
+        private ComboBox cboRstReceived;
         private Label lblLiveRst;
         private ComboBox cboRadio;
         private Label lblLiveRadio;
@@ -737,7 +737,7 @@ namespace QSOMemoryBook
                         // Clearing the combos fires their TextChanged handlers, which write empty
                         // values into the new memory and reset the matching left-page labels.
                         cboRstSent.Text = "";
-                        cboRst.Text = "";
+                        cboRstReceived.Text = "";
                         cboRadio.Text = "";
                         cboAntenna.Text = "";
                         cboPower.Text = "";
@@ -787,7 +787,7 @@ namespace QSOMemoryBook
         private void cboRstSent_TextChanged(object sender, EventArgs e)
         {
             string rstSent = cboRstSent.Text.Trim();
-            string rstReceived = cboRst.Text.Trim();
+            string rstReceived = cboRstReceived.Text.Trim();
 
             lblSignalReports.Text =
                 "RST Sent: " + rstSent +
@@ -800,10 +800,10 @@ namespace QSOMemoryBook
         /// <summary>
         /// Builds the same report line as the sent handler but stores only the received report.
         /// </summary>
-        private void cboRst_TextChanged(object sender, EventArgs e)
+        private void cboRstReceived_TextChanged(object sender, EventArgs e)
         {
             string rstSent = cboRstSent.Text.Trim();
-            string rstReceived = cboRst.Text.Trim();
+            string rstReceived = cboRstReceived.Text.Trim();
 
             lblSignalReports.Text =
                 "RST Sent: " + rstSent +
@@ -929,7 +929,7 @@ namespace QSOMemoryBook
             _activeMemory.MemoryStory = txtMemoryStory.Text.Trim();
             _activeMemory.OperatorNotes = txtOperatorNotes.Text.Trim();
             _activeMemory.RstSent = cboRstSent.Text.Trim();
-            _activeMemory.RstReceived = cboRst.Text.Trim();
+            _activeMemory.RstReceived = cboRstReceived.Text.Trim();
 
             try
             {
@@ -1059,7 +1059,7 @@ namespace QSOMemoryBook
             lblPower.Text = "Power:";
 
             // Clear live-entry controls
-            cboRst.Text = "";
+            cboRstReceived.Text = "";
             cboRstSent.Text = "";
             cboRadio.Text = "";
             cboAntenna.Text = "";
@@ -1109,7 +1109,7 @@ namespace QSOMemoryBook
         private void EnableLiveQsoEntry(bool enabled)
         {
             cboRstSent.Enabled = enabled;
-            cboRst.Enabled = enabled;
+            cboRstReceived.Enabled = enabled;
             cboRadio.Enabled = enabled;
             cboAntenna.Enabled = enabled;
             cboPower.Enabled = enabled;
@@ -1127,14 +1127,14 @@ namespace QSOMemoryBook
             lblLivePower.Visible = true;
 
             cboRstSent.Visible = true;
-            cboRst.Visible = true;
+            cboRstReceived.Visible = true;
             cboRadio.Visible = true;
             cboAntenna.Visible = true;
             cboPower.Visible = true;
 
             cboRstSent.Enabled = true;
 
-            cboRst.Enabled = true;
+            cboRstReceived.Enabled = true;
             cboRadio.Enabled = true;
             cboAntenna.Enabled = true;
             cboPower.Enabled = true;
@@ -1153,13 +1153,13 @@ namespace QSOMemoryBook
             lblLivePower.Visible = false;
 
             cboRstSent.Visible = false;
-            cboRst.Visible = false;
+            cboRstReceived.Visible = false;
             cboRadio.Visible = false;
             cboAntenna.Visible = false;
             cboPower.Visible = false;
 
             cboRstSent.Enabled = false;
-            cboRst.Enabled = false;
+            cboRstReceived.Enabled = false;
             cboRadio.Enabled = false;
             cboAntenna.Enabled = false;
             cboPower.Enabled = false;
@@ -1232,7 +1232,7 @@ namespace QSOMemoryBook
             this.lblLiveAntenna = new System.Windows.Forms.Label();
             this.cboRadio = new System.Windows.Forms.ComboBox();
             this.lblLiveRadio = new System.Windows.Forms.Label();
-            this.cboRst = new System.Windows.Forms.ComboBox();
+            this.cboRstReceived = new System.Windows.Forms.ComboBox();
             this.lblLiveRst = new System.Windows.Forms.Label();
             this.lblMemoryHeader = new System.Windows.Forms.Label();
             this.tmrRadio = new System.Windows.Forms.Timer(this.components);
@@ -1514,7 +1514,7 @@ namespace QSOMemoryBook
             this.pnlRightPage.Controls.Add(this.lblLiveAntenna);
             this.pnlRightPage.Controls.Add(this.cboRadio);
             this.pnlRightPage.Controls.Add(this.lblLiveRadio);
-            this.pnlRightPage.Controls.Add(this.cboRst);
+            this.pnlRightPage.Controls.Add(this.cboRstReceived);
             this.pnlRightPage.Controls.Add(this.lblLiveRst);
             this.pnlRightPage.Controls.Add(this.lblMemoryHeader);
             this.pnlRightPage.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -1731,11 +1731,11 @@ this.cboRadio.TabIndex = 4;
             this.lblLiveRadio.TabIndex = 3;
             this.lblLiveRadio.Text = "Radio:";
             // 
-            // cboRst
+            // cboRstReceived
             // 
 
-this.cboRst.FormattingEnabled = true;
-this.cboRst.Items.AddRange(new object[]
+this.cboRstReceived.FormattingEnabled = true;
+this.cboRstReceived.Items.AddRange(new object[]
 {
     "59",
     "59+10",
@@ -1758,11 +1758,11 @@ this.cboRst.Items.AddRange(new object[]
     "43",
     "41"
 });
-this.cboRst.Location = new System.Drawing.Point(108, 118);
-this.cboRst.Name = "cboRst";
-this.cboRst.Size = new System.Drawing.Size(57, 23);
-			this.cboRst.TabIndex = 2;
-            this.cboRst.TextChanged += new System.EventHandler(this.cboRst_TextChanged);
+this.cboRstReceived.Location = new System.Drawing.Point(108, 118);
+this.cboRstReceived.Name = "cboRstReceived";
+this.cboRstReceived.Size = new System.Drawing.Size(57, 23);
+			this.cboRstReceived.TabIndex = 2;
+            this.cboRstReceived.TextChanged += new System.EventHandler(this.cboRstReceived_TextChanged);
 			// 
 			// lblLiveRst
 			// 

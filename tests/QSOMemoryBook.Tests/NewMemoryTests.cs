@@ -114,7 +114,7 @@ public class NewMemoryTests : IDisposable
                 {
                     step = 1;
                     Control<ComboBox>(main, "cboRstSent").Text = "57";
-                    Control<ComboBox>(main, "cboRst").Text = "59";
+                    Control<ComboBox>(main, "cboRstReceived").Text = "59";
                     Control<ComboBox>(main, "cboRadio").Text = "Yaesu FT-101E";
                     Control<ComboBox>(main, "cboAntenna").Text = "Hexbeam";
                     Control<ComboBox>(main, "cboPower").Text = "100 W";
