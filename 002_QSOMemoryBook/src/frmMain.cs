@@ -242,18 +242,17 @@ namespace QSOMemoryBook
             // At 12 pixels or less in either direction the cut corners would meet or cross, so the
             // default rectangle is kept.
             if (r.Width <= notch || r.Height <= notch) return;
-            Rectangle shape = r;
             using (System.Drawing.Drawing2D.GraphicsPath path =
                    new System.Drawing.Drawing2D.GraphicsPath())
             {
                 path.AddPolygon(new[]
                 {
-                    new Point(shape.Left, shape.Top),
-                    new Point(shape.Right - notch, shape.Top),
-                    new Point(shape.Right, shape.Top + notch),
-                    new Point(shape.Right, shape.Bottom - notch),
-                    new Point(shape.Right - notch, shape.Bottom),
-                    new Point(shape.Left, shape.Bottom)
+                    new Point(r.Left, r.Top),
+                    new Point(r.Right - notch, r.Top),
+                    new Point(r.Right, r.Top + notch),
+                    new Point(r.Right, r.Bottom - notch),
+                    new Point(r.Right - notch, r.Bottom),
+                    new Point(r.Left, r.Bottom)
                 });
                 button.Region = new Region(path);
             }
@@ -484,9 +483,9 @@ namespace QSOMemoryBook
                 {
                     // The last field is tens of hertz. For 7074530 Hz this gives mhz 7, khz 74 and
                     // hz 53, which is displayed as "7.074.53 MHz".
-                    int mhz = (int)(freqHz / 1000000);
-                    int khz = (int)((freqHz % 1000000) / 1000);
-                    int hz = (int)((freqHz % 1000) / 10);
+                    int mhz = freqHz / 1000000;
+                    int khz = (freqHz % 1000000) / 1000;
+                    int hz = (freqHz % 1000) / 10;
 
                     lblFrequency.Text =
                         $"{mhz}.{khz:000}.{hz:00} MHz";
